@@ -159,7 +159,8 @@ namespace KNmRnoelBD.Tests
             Assert.Equal(new byte[] { 1, 2 }, bd.AS_GetRecords("nomina", -1, out int recs, 0, "", ref prms, ref owner));
             Restart();
             Assert.Equal(0, bd.EjecutarSQL(new object[] { "SELECT 1" }, out object dataOut, out string error));
-            Assert.Equal(4, AppServer.AppServer.Log.Count(l => l == "rosa/: ProgramLogin"));
+            lock (AppServer.AppServer.Log)
+                Assert.Equal(4, AppServer.AppServer.Log.Count(l => l == "rosa/: ProgramLogin"));
         }
 
         [Fact]

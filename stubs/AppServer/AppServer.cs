@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using System.Threading;
 
 namespace AppServer
@@ -153,7 +152,8 @@ namespace AppServer
         {
             Record("AS_GetProviderNames");
             lock (data)
-                return string.Join("\n", data.Keys.Union(parameters.Keys));
+                lock (parameters)
+                    return string.Join("\n", data.Keys.Union(parameters.Keys));
         }
 
         public object AS_GetParams(string ProviderName, ref object OwnerData)
