@@ -393,11 +393,11 @@ namespace KNmRnoelBD
         {
             try
             {
-                Object[] noEmpArrOUT;
+                Object[] arglistOUT;
                 object[] arglistIN = (object[])pArrPrograma;
 
-                com.BuscarPathProgramaArreglo(arglistIN, pStParams, pStTipUsua, pStCodUsua, out noEmpArrOUT);
-                pDataOUT = noEmpArrOUT;
+                com.BuscarPathProgramaArreglo(arglistIN, pStParams, pStTipUsua, pStCodUsua, out arglistOUT);
+                pDataOUT = arglistOUT;
             }
             catch (FaultException ex)
             {
