@@ -422,8 +422,7 @@ namespace KNmRnoelBD
             try
             {
                 object[] arglistIN = (object[])pDataIN;
-                int result = com.GenerarRMT(arglistIN);
-                return result;
+                return com.GenerarRMT(arglistIN);
             }
             catch (FaultException ex)
             {
