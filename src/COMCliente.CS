@@ -104,7 +104,7 @@ namespace KNmRnoelBD
                 Params = "";
 
             object[] sqlParams;
-            if (Params is object[] && !(Params is System.DBNull))
+            if (Params is object[])
                 sqlParams = (object[])Params;
             else
                 sqlParams = new object[] { Params };
